@@ -1,0 +1,9 @@
+namespace Common.Ksn
+{
+    public interface IKseKsnStatisticsPermissionChecker
+    {
+        bool IsDetectByKsnAllowed { get; }
+
+        void RefreshPermissions();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Configuration.SecurityForExchange.Ksn
+{
+    public interface IKsnCloudSettingsSubset4
+    {
+        bool IsKsnEnabled { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Configuration.SecurityForExchange.Licensing
+{
+    public interface ILicensingStatusSubset
+    {
+        bool IsLicenseValid { get; }
+    }
+}
